@@ -103,7 +103,11 @@ namespace LorlaRel.ADONET
     /// <summary>
     ///   General object type.
     /// </summary>
-    gisDataTypeObject
+    gisDataTypeObject,
+    /// <summary>
+    ///   GIS geometry field type.
+    /// </summary>
+    gisDataTypeGIS
   }
 
   /// <summary>
@@ -132,7 +136,11 @@ namespace LorlaRel.ADONET
     /// <summary>
     ///   MS SQL for geography format.
     /// </summary>
-    gisSubDataTypeSqlGeography
+    gisSubDataTypeSqlGeography,
+    /// <summary>
+    ///   Geometry stored as plain bytes in a binary field.
+    /// </summary>
+    gisSubDataTypeImage
   }
 
 
