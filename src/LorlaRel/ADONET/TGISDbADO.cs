@@ -431,6 +431,7 @@ namespace LorlaRel.ADONET
       if ( FSqlTransaction != null )
       {
         FSqlTransaction.Commit() ;
+        FSqlTransaction = null ;
       }
     }
 
@@ -442,6 +443,7 @@ namespace LorlaRel.ADONET
       if ( FSqlTransaction != null )
       {
         FSqlTransaction.Rollback() ;
+        FSqlTransaction = null ;
       }
     }
 
@@ -816,7 +818,7 @@ namespace LorlaRel.ADONET
             _type = T_DataType.gisDataTypeUnknown;
             break;
         }
-        if (_type == T_DataType.gisDataTypeUnknown && fieldType != null)
+        if ((_type == T_DataType.gisDataTypeUnknown || _type == T_DataType.gisDataTypeObject) && fieldType != null)
         {
           if (fieldType.Equals(typeof(byte[])) || fieldType.Equals(typeof(System.Data.SqlTypes.SqlBinary)))
             _type = T_DataType.gisDataTypeBlob;
