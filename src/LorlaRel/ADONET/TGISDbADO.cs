@@ -510,6 +510,7 @@ namespace LorlaRel.ADONET
       // The cached schema belongs to the closed query and is cleared so the next query reads its
       // own.
       FCursorDB[_cursor].FSqlSchemaTable = null ;
+      FCursorDB[_cursor].FSqlGeometryFieldId = 0 ;
     }
 
     /// <summary>
