@@ -23,5 +23,16 @@ namespace Tests
         W.adonet_sql_exec(host.Handle, "DROP TABLE IF EXISTS exec_t");
       }
     }
+
+    [Fact]
+    public void EmptyCommandBadSqlAndMissingTableGiveOne()
+    {
+      using var host = new Host();
+      Assert.Equal(1, W.adonet_sql_exec(host.Handle, ""));
+      Assert.Equal(1, W.adonet_sql_exec(host.Handle, "CREATE TABEL exec_bad (id integer)"));
+      Assert.Contains("syntax error", host.Error);
+      Assert.Equal(1, W.adonet_sql_query_open(host.Handle, "SELECT * FROM exec_missing", 0));
+      Assert.Contains("exec_missing", host.Error);
+    }
   }
 }
