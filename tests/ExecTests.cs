@@ -8,20 +8,13 @@ namespace Tests
     [Fact]
     public void ExecCreatesTableAndInsertsRowThatQueryReadsBack()
     {
-      using var host = new Host();
-      try
-      {
-        Assert.Equal(0, W.adonet_sql_exec(host.Handle, "CREATE TABLE exec_t (id integer, name text)"));
-        Assert.Equal(0, W.adonet_sql_exec(host.Handle, "INSERT INTO exec_t VALUES (7, 'seven')"));
-        host.Open("SELECT id, name FROM exec_t");
-        Assert.Equal(7, host.Value("id"));
-        Assert.Equal("seven", host.Value("name"));
-        W.adonet_sql_query_close(host.Handle, 0);
-      }
-      finally
-      {
-        W.adonet_sql_exec(host.Handle, "DROP TABLE IF EXISTS exec_t");
-      }
+      using var host = new Host { Table = "exec_t" };
+      Assert.Equal(0, W.adonet_sql_exec(host.Handle, "CREATE TABLE exec_t (id integer, name text)"));
+      Assert.Equal(0, W.adonet_sql_exec(host.Handle, "INSERT INTO exec_t VALUES (7, 'seven')"));
+      host.Open("SELECT id, name FROM exec_t");
+      Assert.Equal(7, host.Value("id"));
+      Assert.Equal("seven", host.Value("name"));
+      W.adonet_sql_query_close(host.Handle, 0);
     }
 
     [Fact]

@@ -16,6 +16,8 @@ namespace Tests
   public sealed class Host : IDisposable
   {
     public TGISDbAdoNet Handle;
+    /// <summary>A table the test creates, dropped on Dispose.</summary>
+    public string Table;
 
     static Host()
     {
@@ -43,6 +45,8 @@ namespace Tests
 
     public void Dispose()
     {
+      if (Table != null)
+        W.adonet_sql_exec(Handle, "DROP TABLE IF EXISTS " + Table);
       W.adonet_sql_disconnect(Handle);
       W.adonet_finalize(Handle);
     }
