@@ -64,6 +64,8 @@ namespace Tests
       var second = new Host("  " + connection.ToUpper());
       Assert.Equal(before + 1, __Global.ADONETSharedConnections().Count);
 
+      // A handle that disconnects twice gives back its share once.
+      W.adonet_sql_disconnect(first.Handle);
       first.Dispose();
       Assert.Equal(before + 1, __Global.ADONETSharedConnections().Count);
       second.Open("SELECT 1 AS one");

@@ -85,8 +85,8 @@ namespace LorlaRel.ADONET
           {
             LastErrorMessage = e.Message ;
             oADONET = null ;
-            if ( C as IDisposable != null )
-              (C as IDisposable).Dispose();
+            if ( C.oADONET as IDisposable != null )
+              (C.oADONET as IDisposable).Dispose();
             C = null;
           }
         }
@@ -411,6 +411,7 @@ namespace LorlaRel.ADONET
     public void sqlDisconnect()
     {
       __Global.ADONETSharedConnections().CloseADONET( FSqlConnection );
+      FSqlConnection = null ;
     }
 
     /// <summary>
@@ -418,8 +419,8 @@ namespace LorlaRel.ADONET
     /// </summary>
     public void sqlTransactStart()
     {
-      // Only queries opened after this call are bound to the transaction, because sqlQueryOpen
-      // sets it on each new command.
+      // Only commands run after this call are bound to the transaction, because sqlQueryOpen,
+      // sqlExec and sqlTablePost set it on each command.
       FSqlTransaction = FSqlConnection.BeginTransaction( System.Data.IsolationLevel.ReadCommitted ) ;
     }
 
@@ -868,6 +869,7 @@ namespace LorlaRel.ADONET
       }
       oSqlCmd = FSqlConnection.CreateCommand();
       oSqlCmd.CommandText = _command ;
+      oSqlCmd.Transaction = FSqlTransaction ;
       // The provider's default timeout is multiplied by ten, for example 30 seconds becomes 300.
       oSqlCmd.CommandTimeout *= 10 ;
       try
@@ -881,6 +883,8 @@ namespace LorlaRel.ADONET
       catch (Exception e)
       {
         FErrorMessage = e.Message;
+        if (oSqlCmd as IDisposable != null)
+          (oSqlCmd as IDisposable).Dispose();
       }
       return result ;
     }
@@ -1109,7 +1113,8 @@ namespace LorlaRel.ADONET
       catch( Exception e )
       {
         FErrorMessage = e.Message ;
-        FSqlCommands[_id].Parameters[_name].Value = System.DBNull.Value ;
+        if ( FSqlCommands[_id].Parameters.Contains( _name ) )
+          FSqlCommands[_id].Parameters[_name].Value = System.DBNull.Value ;
       }
       return result;
     }
@@ -1129,6 +1134,7 @@ namespace LorlaRel.ADONET
           // set after posting.
           if ( FSqlCommands[_id].Connection.State != ConnectionState.Open )
             FSqlConnection.Open();
+          FSqlCommands[_id].Transaction = FSqlTransaction ;
           FSqlCommands[_id].ExecuteNonQuery();
           result = 0;
         }
