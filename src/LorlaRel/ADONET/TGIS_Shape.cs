@@ -79,10 +79,11 @@ namespace LorlaRel.ADONET
         {
             Int32 s = getPartsSize();
             Byte[] rslt = null;
-            if(s > 0) {
-                // The size is computed again here and below; all three values must match, since
+            // A point's size of 0 gives an empty array; a missing parts section leaves it zero.
+            Array.Resize(ref rslt, getPartsSize());
+            if(s > 0 && FParts != null) {
+                // The size is computed three times; all three values must match, since
                 // they come from the same header fields.
-                Array.Resize(ref rslt, getPartsSize());
                 FParts.CopyTo(rslt, 0, getPartsSize());
             }
             return rslt;
@@ -98,12 +99,10 @@ namespace LorlaRel.ADONET
         protected Byte[] getPoints()
         {
            Byte[] rslt = null;
-            // For an empty shape the size is 0, giving an empty array rather than null, unlike
-            // getParts.
+            // For an empty shape the size is 0, giving an empty array rather than null.
             Array.Resize(ref rslt, getPointsSize());
-            // This is called even when FPoints is null; a zero count then reaches the null
-            // reference.
-            FPoints.CopyTo(rslt, 0, getPointsSize());
+            if (FPoints != null)
+                FPoints.CopyTo(rslt, 0, getPointsSize());
             return rslt;
         }
 
@@ -550,11 +549,11 @@ namespace LorlaRel.ADONET
             
             Byte[] def = null;
             Array.Resize(ref def, 8);
-            // The 8-byte zero blocks come before the Z values for non-point shapes; a point gets a
-            // single one.
+            // The 8-byte zero blocks come before the Z values for non-point shapes; a point gets its
+            // single Z value alone.
             if (FPointsZ != null) {
                 if (FShapeType == T_ShapeType.gisShapeTypePoint) {
-                    shpmem2.Write(def, 0, 8);
+                    shpmem2.Write(ths.PointsZ, 0, ths.getPointsZSize());
                 }
                 else {
                     shpmem2.Write(def, 0, 8);
@@ -565,7 +564,7 @@ namespace LorlaRel.ADONET
             
             if (FPointsM != null) {
                 if (FShapeType == T_ShapeType.gisShapeTypePoint) {
-                    shpmem2.Write(def, 0, 8);
+                    shpmem2.Write(ths.PointsM, 0, ths.getPointsMSize());
                 }
                 else {
                     shpmem2.Write(def, 0, 8);
@@ -589,8 +588,7 @@ namespace LorlaRel.ADONET
                 }
             }
         
-            // The stream built above is not copied out; the caller always gets null.
-            Byte[] rslt = null;
+            Byte[] rslt = ((MemoryStream)shpmem2).ToArray();
             return rslt;
         }
         
