@@ -26,7 +26,7 @@ namespace jalviRo
             // Every wrapper here reports through an integer code instead of letting an exception
             // cross the boundary, so a caller must check the return value and then read the
             // message with adonet_errmsg.
-            int result = 0;
+            int result = LorlaRel.ADONET.__Global.ADONET_OK;
 
             try
             {
@@ -37,11 +37,11 @@ namespace jalviRo
                 // before the reference goes back to the caller.
                 GC.KeepAlive(_handle);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Any exception from construction maps to code 1 and a fixed message; the
                 // exception text itself is dropped.
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 // FError is one static field shared by every handle and thread, so a later failure
                 // anywhere overwrites this message.
                 FError = "Error in adonet_initialize method";
@@ -63,28 +63,22 @@ namespace jalviRo
                             LorlaRel.ADONET.TGISDbAdoNet _handle
                           )
         {
-            // Finalizing a null handle is not an error: the cast gives null, nothing is disposed,
-            // and 0 is returned.
-            int result = 0;
+            // Finalizing a null handle is not an error: nothing is disposed, and 0 is returned.
+            int result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
-                // Dispose runs only when the handle implements IDisposable; otherwise the call
-                // only clears the local reference.
-                IDisposable disposedValue = _handle as IDisposable;
-                if (disposedValue != null)
+                if (_handle != null)
                 {
-                    disposedValue.Dispose();
+                    _handle.Dispose();
                 }
-                else
-                { }
 
                 // This clears only the parameter copy; the caller's variable still refers to the
                 // disposed instance and must not be used again.
                 _handle = null;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_finalize method";
             }
 
@@ -113,9 +107,9 @@ namespace jalviRo
             Assembly asm;
             int result;
 
-            // Starts as 1, so an exception thrown before the assignments below leaves the error
-            // code in place.
-            result = 1;
+            // Starts as ADONET_ERROR, so an exception thrown before the assignments below leaves the
+            // error code in place.
+            result = LorlaRel.ADONET.__Global.ADONET_ERROR;
             try
             {
                 // The version reported is fixed at 6.0 and does not come from the loaded assembly;
@@ -127,13 +121,13 @@ namespace jalviRo
                 if (asm == null)
                     result = -1;
                 else
-                    result = 0;
+                    result = LorlaRel.ADONET.__Global.ADONET_OK;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 // Set again here because the try block may already have assigned 0 or -1 before
                 // the exception.
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_version method";
             }
 
@@ -160,7 +154,7 @@ namespace jalviRo
 
             // A null handle is allowed here, unlike in the other wrappers, so the global message
             // can still be read after a failed initialize.
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 if (_handle != null)
@@ -180,9 +174,9 @@ namespace jalviRo
                     _error = FError;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_errmsg method";
             }
 
@@ -210,16 +204,16 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 // A null handle throws here and is reported as code 1, not as a separate null
                 // error; the same holds for every handle-based wrapper below.
                 _handle.cursorOpen(_cursor);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_cursor_open method";
             }
 
@@ -245,14 +239,14 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 _handle.cursorClose(_cursor);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_cursor_close method";
             }
 
@@ -279,16 +273,16 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 // The code returned by the handle is passed through as-is, so -1 or any other
                 // value it produces reaches the caller; only an exception turns into 1.
                 result = _handle.sqlConnect(_connectStr, _provider);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_connect method";
             }
 
@@ -310,15 +304,15 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 // Any failure here is reported only as code 1 with a fixed message.
                 _handle.sqlDisconnect();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_disconnect method";
             }
 
@@ -340,14 +334,14 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 _handle.sqlTransactStart();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_transact_start method";
             }
 
@@ -369,14 +363,14 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 _handle.sqlTransactCommit();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_transact_commit method";
             }
 
@@ -398,14 +392,14 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 _handle.sqlTransactRollback();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_transact_rollback method";
             }
 
@@ -432,15 +426,15 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 // Like connect, the handle's own return code is passed through and may be -1.
                 result = _handle.sqlQueryOpen(_query, _cursor);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_query_open method";
             }
 
@@ -465,14 +459,14 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 _handle.sqlQueryClose(_cursor);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_query_close method";
             }
 
@@ -497,14 +491,14 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 _handle.sqlQueryMoveFirst(_cursor);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_query_move_first method";
             }
 
@@ -529,14 +523,14 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 _handle.sqlQueryMoveNext(_cursor);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_query_move_next method";
             }
 
@@ -563,16 +557,16 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 // _eof is filled by the handle; after a failure its value is whatever was there
                 // before and should not be trusted.
                 _handle.sqlQueryEof(ref _eof, _cursor);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_query_eof method";
             }
 
@@ -601,16 +595,16 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 // The raw field object is handed back without conversion, so database nulls come
                 // through as they are.
                 _handle.sqlQueryGetField(_name, ref _val, _cursor);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_query_value method";
             }
 
@@ -644,7 +638,7 @@ namespace jalviRo
 
             val = null;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 _handle.sqlQueryGetField(_id, ref val, _cursor);
@@ -654,9 +648,9 @@ namespace jalviRo
                 if (!System.Convert.IsDBNull(val))
                     _val = System.Convert.ToString(val);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_query_value_string method";
             }
 
@@ -688,7 +682,7 @@ namespace jalviRo
 
             val = null;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 _handle.sqlQueryGetField(_id, ref val, _cursor);
@@ -698,9 +692,9 @@ namespace jalviRo
                 if (!System.Convert.IsDBNull(val))
                     _val = System.Convert.ToInt64(val);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_query_value_int64 method";
             }
 
@@ -732,7 +726,7 @@ namespace jalviRo
 
             val = null;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 _handle.sqlQueryGetField(_id, ref val, _cursor);
@@ -741,9 +735,9 @@ namespace jalviRo
                 if (!System.Convert.IsDBNull(val))
                     _val = System.Convert.ToDouble(val);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_query_value_double method";
             }
 
@@ -775,7 +769,7 @@ namespace jalviRo
 
             val = null;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 _handle.sqlQueryGetField(_id, ref val, _cursor);
@@ -785,9 +779,9 @@ namespace jalviRo
                 if (!System.Convert.IsDBNull(val))
                     _val = System.Convert.ToDateTime(val);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_query_value_date method";
             }
 
@@ -821,16 +815,16 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 // _size and _val are filled by the handle; who owns the memory at _val afterwards
                 // is decided there, not in this wrapper.
                 _handle.sqlQueryGetGeometry(_name, ref _size, ref _val, _cursor);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_query_value_blob method";
             }
 
@@ -859,16 +853,16 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 // Unlike the typed variants, this writes straight into the caller's _val, so a
                 // partial failure inside the handle may already have changed it.
                 _handle.sqlQueryGetField(_id, ref _val, _cursor);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_query_value_by_id method";
             }
 
@@ -897,14 +891,14 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 _handle.sqlQueryGetFieldId(_name, ref _id, _cursor);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_query_field_id method";
             }
 
@@ -931,14 +925,14 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 _handle.sqlQueryGetFieldsCount(ref _count, _cursor);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_query_fields_count method";
             }
 
@@ -975,15 +969,15 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 _handle.sqlQueryGetFieldInfo(_index, ref _name, ref _type, ref _size, ref _prec,
                                              ref _scale, _cursor);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_query_field_info method";
             }
 
@@ -1006,16 +1000,16 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 // The handle's return code is passed through, so nonzero results other than 1 can
                 // occur.
                 result = _handle.sqlExec(_command);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_exec method";
             }
 
@@ -1041,16 +1035,16 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 // _id picks the prepared-insert slot that all later table_* calls must reuse to
                 // reach this query.
                 _handle.sqlTablePrepare(_id, _query);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_table_prepare method";
             }
 
@@ -1076,14 +1070,14 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 _handle.sqlTablePrepared(_id, ref _prepared);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_table_prepared method";
             }
 
@@ -1107,14 +1101,14 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 _handle.sqlTableClose(_id);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_table_close method";
             }
 
@@ -1146,14 +1140,14 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 _handle.sqlTableCreateParam(_id, _name, _type, _subtype, _size);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_table_create_param method";
             }
 
@@ -1181,14 +1175,14 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 _handle.sqlTableSetParamString(_id, _name, _value);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_table_set_param_string method";
             }
 
@@ -1214,16 +1208,16 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 // Passing null stands for a database NULL here; how that null is mapped to the
                 // parameter is left to the handle.
                 _handle.sqlTableSetParamValue(_id, _name, null);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_table_set_param_null method";
             }
 
@@ -1251,14 +1245,14 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 _handle.sqlTableSetParamValue(_id, _name, _value);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_table_set_param_int method";
             }
 
@@ -1286,14 +1280,14 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 _handle.sqlTableSetParamValue(_id, _name, _value);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_table_set_param_int64 method";
             }
 
@@ -1321,14 +1315,14 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 _handle.sqlTableSetParamValue(_id, _name, _value);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_table_set_param_double method";
             }
 
@@ -1356,14 +1350,14 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 _handle.sqlTableSetParamValue(_id, _name, _value);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_table_set_param_value method";
             }
 
@@ -1391,14 +1385,14 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 _handle.sqlTableSetParamValue(_id, _name, _value);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_table_set_param_blob method";
             }
 
@@ -1427,16 +1421,16 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 // The handle's code passes through, including -1 when the geometry support is not
                 // available.
                 result = _handle.sqlTableSetGeometry(_id, _name, _buffer);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_table_set_param_geometry method";
             }
 
@@ -1461,16 +1455,16 @@ namespace jalviRo
         {
             int result;
 
-            result = 0;
+            result = LorlaRel.ADONET.__Global.ADONET_OK;
             try
             {
                 // The handle's code passes through; all parameters for slot _id should be set
                 // before posting.
                 result = _handle.sqlTablePost(_id);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                result = 1;
+                result = LorlaRel.ADONET.__Global.ADONET_ERROR;
                 FError = "Error in adonet_sql_table_post method";
             }
 
