@@ -19,7 +19,7 @@ namespace jalviRo
      ref LorlaRel.ADONET.TGISDbAdoNet _handle
    )
    {
-     int result = 0;
+     int result = LorlaRel.ADONET.__Global.ADONET_OK;
      try
      {
         _handle = new LorlaRel.ADONET.TGISDbAdoNet();
@@ -39,12 +39,11 @@ namespace jalviRo
      LorlaRel.ADONET.TGISDbAdoNet _handle
    )
    {
-     int result = 0;
+     int result = LorlaRel.ADONET.__Global.ADONET_OK;
      try
      {
-        // The type test allows for handles that do not implement IDisposable. A null handle fails
-        // the test, so finalizing null is a no-op that returns 0.
-        if( (_handle is System.IDisposable) )(_handle as System.IDisposable).Dispose();
+        // Finalizing null is a no-op that returns 0.
+        if( _handle != null ) _handle.Dispose();
         // This clears only the local copy, because the parameter is not ref. The caller's
         // reference still points at the disposed object and must not be used again.
         _handle = null;
@@ -403,20 +402,20 @@ namespace jalviRo
    {
      // The field is read by ordinal into a temporary. _val is written only after a successful
      // conversion.
-     object _value = null;
+     object val = null;
      int result = LorlaRel.ADONET.__Global.ADONET_OK;
      try
      {
        _handle.sqlQueryGetField(
          _id,
-         ref _value,
+         ref val,
          _cursor
        );
        // On a database NULL, _val is left as the caller set it, and the call still returns OK. The
        // caller must pre-set _val to tell NULL apart from a real value.
-       if(!Convert.IsDBNull(_value))
+       if(!Convert.IsDBNull(val))
 
-         _val = Convert.ToString(_value);
+         _val = Convert.ToString(val);
 
      }
      catch (System.Exception)
@@ -434,20 +433,20 @@ namespace jalviRo
      int _cursor
    )
    {
-     object _value = null;
+     object val = null;
      int result = LorlaRel.ADONET.__Global.ADONET_OK;
      try
      {
        _handle.sqlQueryGetField(
          _id,
-         ref _value,
+         ref val,
          _cursor
        );
        // Convert.ToInt64 throws on a non-numeric value or on overflow, for example a decimal above
        // 9223372036854775807. That case becomes ADONET_ERROR with _val unchanged.
-       if(!Convert.IsDBNull(_value))
+       if(!Convert.IsDBNull(val))
 
-         _val = Convert.ToInt64(_value);
+         _val = Convert.ToInt64(val);
 
      }
      catch (System.Exception)
@@ -465,17 +464,17 @@ namespace jalviRo
      int _cursor
    )
    {
-     object _value = null;
+     object val = null;
      int result = LorlaRel.ADONET.__Global.ADONET_OK;
      try
      {
        _handle.sqlQueryGetField(
          _id,
-         ref _value,
+         ref val,
          _cursor
        );
-       if(!Convert.IsDBNull(_value))
-        _val = Convert.ToDouble(_value);
+       if(!Convert.IsDBNull(val))
+        _val = Convert.ToDouble(val);
      }
      catch (System.Exception)
      {
@@ -492,19 +491,19 @@ namespace jalviRo
      int _cursor
    )
    {
-     object _value = null;
+     object val = null;
      int result = LorlaRel.ADONET.__Global.ADONET_OK;
      try
      {
        _handle.sqlQueryGetField(
          _id,
-         ref _value,
+         ref val,
          _cursor
        );
        // Convert.ToDateTime parses strings using the current culture, so a text column may convert
        // differently on machines with different regional settings.
-       if (!Convert.IsDBNull(_value))
-        _val = Convert.ToDateTime(_value);
+       if (!Convert.IsDBNull(val))
+        _val = Convert.ToDateTime(val);
      }
      catch (System.Exception)
      {
