@@ -34,7 +34,7 @@ namespace LorlaRel.ADONET
       int i ;
       T_SharedConnection C;
       String sName ;
-      bool bNew ;
+      bool bFound ;
       String sConnectstring;
       DbConnection oADONET = null;
 
@@ -49,9 +49,9 @@ namespace LorlaRel.ADONET
       try
       {
         sName  = sConnectstring.ToUpper() ;
-        bNew = false ;
+        bFound = false ;
 
-        // The first entry whose key matches is reused and its count is raised. bNew is set when
+        // The first entry whose key matches is reused and its count is raised. bFound is set when
         // such an entry is found, and no new connection is opened then.
         for( i = 0;  i <= ( Count - 1 ); i++ ) 
         {
@@ -59,12 +59,12 @@ namespace LorlaRel.ADONET
           if ( C.sName == sName ) 
           {
             C.iRef = C.iRef + 1;
-            bNew = true ;
+            bFound = true ;
             oADONET = C.oADONET;
             break;
           }
         }
-        if ( !bNew )
+        if ( !bFound )
         {
           C = new T_SharedConnection( );
           C.sName  = sName ;
@@ -85,8 +85,8 @@ namespace LorlaRel.ADONET
           {
             LastErrorMessage = e.Message ;
             oADONET = null ;
-            if ( C.oADONET as IDisposable != null )
-              (C.oADONET as IDisposable).Dispose();
+            if ( C.oADONET != null )
+              C.oADONET.Dispose();
             C = null;
           }
         }
@@ -128,10 +128,6 @@ namespace LorlaRel.ADONET
             if( C.iRef <= 0 )
             {
               C.oADONET.Close();
-
-              if ( C as IDisposable != null )
-                (C as IDisposable).Dispose();
-              C = null;
 
               // Removing during the loop is only possible because the loop ends right after.
               this.RemoveAt( j ) ;
@@ -352,8 +348,7 @@ namespace LorlaRel.ADONET
 
       if( FCursorDB[_cursor].FSqlCommand != null )
       {
-        if (FCursorDB[_cursor].FSqlCommand as IDisposable != null)
-          (FCursorDB[_cursor].FSqlCommand as IDisposable).Dispose();
+        FCursorDB[_cursor].FSqlCommand.Dispose();
         FCursorDB[_cursor].FSqlCommand = null;
       }
 
@@ -366,8 +361,7 @@ namespace LorlaRel.ADONET
         {
           if (FCursorDB[i].FSqlCommand != null)
           {
-            if (FCursorDB[i].FSqlCommand as IDisposable != null)
-              (FCursorDB[i].FSqlCommand as IDisposable).Dispose();
+            FCursorDB[i].FSqlCommand.Dispose();
             FCursorDB[i].FSqlCommand = null;
           }
           Array.Resize<T_CursorDbAdoNet>(ref FCursorDB, i);
@@ -394,14 +388,14 @@ namespace LorlaRel.ADONET
     /// <returns>0:Ok  1:Not possible to connect to DB server</returns>
     public int sqlConnect( String _connectStr, String _provider )
     {
-      int result = 1;
+      int result = __Global.ADONET_ERROR;
       // Any share held from an earlier connect is given back before the new one is taken.
       this.sqlDisconnect();
       FSqlConnection = __Global.ADONETSharedConnections().OpenADONET( _connectStr, _provider ) ;
       FErrorMessage  = __Global.ADONETSharedConnections().LastErrorMessage ;
       // Success needs both a connection and an Open state. On failure the message copied from the
       // shared list explains why.
-      if ( ( FSqlConnection != null ) && ( FSqlConnection.State == ConnectionState.Open ) ) result = 0;
+      if ( ( FSqlConnection != null ) && ( FSqlConnection.State == ConnectionState.Open ) ) result = __Global.ADONET_OK;
       return result;
     }
 
@@ -456,7 +450,7 @@ namespace LorlaRel.ADONET
     /// <returns>0:Ok 1:Error : the query failed</returns>
     public int sqlQueryOpen( String _query, int _cursor )
     {
-      int result = 1;
+      int result = __Global.ADONET_ERROR;
       try
       {
         // The cursor's previous reader and command are released first, so one cursor never holds
@@ -476,7 +470,7 @@ namespace LorlaRel.ADONET
         // result. Any failure returns 1 with the message kept.
         this.sqlQueryMoveFirst( _cursor );
           
-        result = 0;
+        result = __Global.ADONET_OK;
       }
       catch( Exception e )
       {
@@ -497,15 +491,13 @@ namespace LorlaRel.ADONET
       if( FCursorDB[_cursor].FSqlDataReader != null )
       {
         FCursorDB[_cursor].FSqlDataReader.Close() ;
-        if (FCursorDB[_cursor].FSqlDataReader as IDisposable != null)
-          (FCursorDB[_cursor].FSqlDataReader as IDisposable).Dispose();
+        FCursorDB[_cursor].FSqlDataReader.Dispose();
         FCursorDB[_cursor].FSqlDataReader = null;
       }
 
       if( FCursorDB[_cursor].FSqlCommand != null )
       {
-        if (FCursorDB[_cursor].FSqlCommand as IDisposable != null)
-          (FCursorDB[_cursor].FSqlCommand as IDisposable).Dispose();
+        FCursorDB[_cursor].FSqlCommand.Dispose();
         FCursorDB[_cursor].FSqlCommand = null;
       }
       // The cached schema belongs to the closed query and is cleared so the next query reads its
@@ -678,7 +670,7 @@ namespace LorlaRel.ADONET
     /// <returns>0- OK, 1 - Error, 2 - Warning </returns>
     public int sqlQueryGetGeometry( String _name, ref int _size, ref IntPtr _val, int _cursor)
     {
-      int result = 0 ;
+      int result = __Global.ADONET_OK ;
 
       // A stored id of 0 means not looked up yet, so a geometry column at position 0 is looked up
       // again on every call. A failed lookup stores -1, which is not retried.
@@ -714,7 +706,7 @@ namespace LorlaRel.ADONET
         default:
           _val = IntPtr.Zero;
           _size = 0;
-          result = 2;
+          result = __Global.ADONET_WARNING;
           FErrorMessage = "Warning : SqlGeometryType is Unknown";
           return result;
       }
@@ -723,7 +715,7 @@ namespace LorlaRel.ADONET
       // it.
       if( buffer != null )
       {
-        _size   = buffer == null ? 0 : buffer.Length ;
+        _size   = buffer.Length ;
         FGeometryBuffer = Marshal.AllocHGlobal( _size );
         Marshal.Copy( buffer, 0, FGeometryBuffer, _size );
         _val   = FGeometryBuffer ;
@@ -860,7 +852,7 @@ namespace LorlaRel.ADONET
     public int sqlExec( String _command )
     {
       DbCommand oSqlCmd ;
-      int result = 1 ;
+      int result = __Global.ADONET_ERROR ;
 
       // An empty command returns 1 without setting a message.
       if( ( _command == null ) || ( _command.Length == 0 ) )
@@ -875,16 +867,14 @@ namespace LorlaRel.ADONET
       try
       {
         oSqlCmd.ExecuteNonQuery() ;
-        if (oSqlCmd as IDisposable != null)
-          (oSqlCmd as IDisposable).Dispose();
+        oSqlCmd.Dispose();
         oSqlCmd = null ;
-        result = 0 ;
+        result = __Global.ADONET_OK ;
       }
       catch (Exception e)
       {
         FErrorMessage = e.Message;
-        if (oSqlCmd as IDisposable != null)
-          (oSqlCmd as IDisposable).Dispose();
+        oSqlCmd.Dispose();
       }
       return result ;
     }
@@ -938,8 +928,7 @@ namespace LorlaRel.ADONET
     {
       if( FSqlCommands[_id] != null )
       {
-        if (FSqlCommands[_id] as IDisposable != null)
-          (FSqlCommands[_id] as IDisposable).Dispose();
+        FSqlCommands[_id].Dispose();
         FSqlCommands[_id] = null;
       }
     }
@@ -1098,7 +1087,7 @@ namespace LorlaRel.ADONET
     /// <param name="_buffer">Shape buffer</param>
     public int sqlTableSetGeometry( int _id, String _name, object _buffer )
     {
-      int result = 1;
+      int result = __Global.ADONET_ERROR;
       if (FSqlCommands[_id] == null)
         return result;
 
@@ -1108,7 +1097,7 @@ namespace LorlaRel.ADONET
         FSqlCommands[_id].Parameters[_name].Size = (_buffer is Byte[] == false ? 0 : ((Byte[])_buffer).Length);
  
         FSqlCommands[_id].Parameters[_name].Value = _buffer ;
-        result = 0;
+        result = __Global.ADONET_OK;
       }
       catch( Exception e )
       {
@@ -1125,7 +1114,7 @@ namespace LorlaRel.ADONET
     /// <param name="_id">SQP command ID</param>
     public int sqlTablePost( int _id )
     {
-      int result = 1;
+      int result = __Global.ADONET_ERROR;
       if ( FSqlCommands[_id] != null )
       {
         try
@@ -1136,7 +1125,7 @@ namespace LorlaRel.ADONET
             FSqlConnection.Open();
           FSqlCommands[_id].Transaction = FSqlTransaction ;
           FSqlCommands[_id].ExecuteNonQuery();
-          result = 0;
+          result = __Global.ADONET_OK;
         }
         catch( Exception e )
         {
@@ -1153,7 +1142,7 @@ namespace LorlaRel.ADONET
     /// <returns>0 - OK, 1 - Error</returns>
     public int setGeometryType(T_SubDataType _type)
     {
-      int result = 0;
+      int result = __Global.ADONET_OK;
       // The type applies to geometry reads on every cursor of this object. The result is always 0.
       FSqlGeometryType = _type;
       return result;
