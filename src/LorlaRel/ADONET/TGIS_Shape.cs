@@ -80,11 +80,9 @@ namespace LorlaRel.ADONET
             Int32 s = getPartsSize();
             Byte[] rslt = null;
             // A point's size of 0 gives an empty array; a missing parts section leaves it zero.
-            Array.Resize(ref rslt, getPartsSize());
+            Array.Resize(ref rslt, s);
             if(s > 0 && FParts != null) {
-                // The size is computed three times; all three values must match, since
-                // they come from the same header fields.
-                FParts.CopyTo(rslt, 0, getPartsSize());
+                FParts.CopyTo(rslt, 0, s);
             }
             return rslt;
         }
@@ -542,10 +540,9 @@ namespace LorlaRel.ADONET
                          "CA2202;0")]
         public byte[] WriteShape() 
         {
-            TGIS_Shape ths = this;
-            Stream shpmem2 = new MemoryStream();
-            shpmem2.Write(ths.Parts, 0, ths.getPartsSize());
-            shpmem2.Write(ths.Points, 0, ths.getPointsSize());
+            MemoryStream shpmem = new MemoryStream();
+            shpmem.Write(Parts, 0, getPartsSize());
+            shpmem.Write(Points, 0, getPointsSize());
             
             Byte[] def = null;
             Array.Resize(ref def, 8);
@@ -553,23 +550,23 @@ namespace LorlaRel.ADONET
             // single Z value alone.
             if (FPointsZ != null) {
                 if (FShapeType == T_ShapeType.gisShapeTypePoint) {
-                    shpmem2.Write(ths.PointsZ, 0, ths.getPointsZSize());
+                    shpmem.Write(PointsZ, 0, getPointsZSize());
                 }
                 else {
-                    shpmem2.Write(def, 0, 8);
-                    shpmem2.Write(def, 0, 8);
-                    shpmem2.Write(ths.PointsZ, 0, ths.getPointsZSize());
+                    shpmem.Write(def, 0, 8);
+                    shpmem.Write(def, 0, 8);
+                    shpmem.Write(PointsZ, 0, getPointsZSize());
                 }
             }
             
             if (FPointsM != null) {
                 if (FShapeType == T_ShapeType.gisShapeTypePoint) {
-                    shpmem2.Write(ths.PointsM, 0, ths.getPointsMSize());
+                    shpmem.Write(PointsM, 0, getPointsMSize());
                 }
                 else {
-                    shpmem2.Write(def, 0, 8);
-                    shpmem2.Write(def, 0, 8);
-                    shpmem2.Write(ths.PointsM, 0, ths.getPointsMSize());
+                    shpmem.Write(def, 0, 8);
+                    shpmem.Write(def, 0, 8);
+                    shpmem.Write(PointsM, 0, getPointsMSize());
                 }
             }
             else {
@@ -577,19 +574,18 @@ namespace LorlaRel.ADONET
                 // layout stays the same.
                 if (FPointsZ!=null) {
                     if (FShapeType == T_ShapeType.gisShapeTypePoint) {
-                        shpmem2.Write(def, 0, 8);
+                        shpmem.Write(def, 0, 8);
                     }
                     else {
-                        shpmem2.Write(def, 0, 8);
-                        shpmem2.Write(def, 0, 8);
-                        Array.Resize(ref def, ths.getPointsZSize());
-                        shpmem2.Write(def, 0, ths.getPointsZSize());
+                        shpmem.Write(def, 0, 8);
+                        shpmem.Write(def, 0, 8);
+                        Array.Resize(ref def, getPointsZSize());
+                        shpmem.Write(def, 0, getPointsZSize());
                     }
                 }
             }
         
-            Byte[] rslt = ((MemoryStream)shpmem2).ToArray();
-            return rslt;
+            return shpmem.ToArray();
         }
         
         private T_Bytes FParts;
